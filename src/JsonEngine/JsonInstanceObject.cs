@@ -867,7 +867,7 @@ namespace JsonEngine
                 {
                     ProcessObjectType(json_schema_object.ObjectList[i], json_instance_object_list[i].ObjectList);
                 }
-                else if(json_schema_object.ObjectList[i].ObjectConstraint != JSON_CONSTRAINT_TYPE.NONE)
+                else if(json_schema_object.ObjectList[i].ObjectConstraint != JSON_CONSTRAINT_TYPE.INVALID)
                 {
                     // A constrained item schema is applied to every element of the list, not only
                     // the one at position i.

@@ -496,7 +496,7 @@ namespace JsonEngine
         (
            string object_name,
            JSON_TYPE json_type,
-           string description,
+           string description = "",
            bool is_required = false
         )
         {
@@ -524,7 +524,7 @@ namespace JsonEngine
             Int64? minimum_length,
             Int64? maximum_length,
             string pattern,
-            string description,
+            string description = "",
             bool is_required = false
         )
         {
@@ -580,7 +580,7 @@ namespace JsonEngine
             Double? minimum_value,
             Double? maximum_value,
             Double? multiple_of_value,
-            string description,
+            string description = "",
             bool is_required = false
         )
         {
@@ -625,7 +625,7 @@ namespace JsonEngine
             Int64? maximum_items,
             bool is_unique_items,
             bool additional_items,
-            string description,
+            string description = "",
             bool is_required = false
         )
         {

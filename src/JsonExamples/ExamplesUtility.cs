@@ -13,7 +13,7 @@ namespace JsonExamples
         /// Builds the display text for one example: id, separator, description, then the schema
         /// block. The instance block is added only when instance_data is non-empty.
         /// </summary>
-        public static string DisplayExampleData(string example_id, string description, string schema_data, string instance_data)
+        public static string DisplayExampleData(string example_id, string description, string schema_data, string instance_data = null)
         {
             StringBuilder builder = new StringBuilder();
             builder.Append("\t\t\t" + example_id).Append(Environment.NewLine);
