@@ -208,7 +208,7 @@ namespace JsonExamples
                 _example_description += "1: JSON Schema Referencing 1";
 
                 // display
-                Console.WriteLine(ExamplesUtility.DisplayExampleData("Example 2_1", "", _schema_string, string.Empty));
+                Console.WriteLine(ExamplesUtility.DisplayExampleData("Example 2_1", _example_description, _schema_string, string.Empty));
             }
 
         }
@@ -364,7 +364,8 @@ namespace JsonExamples
                 // display
                 Console.WriteLine(ExamplesUtility.DisplayExampleData("Example 2_4", _example_description, _schema_string, string.Empty));
 
-                // add external block so we can deserialize
+                // add external block so we can deserialize; a new engine each time, as an ID registers only once
+                _json_schema_engine = new JsonSchemaEngine((int)-1);
                 _json_schema_engine.AddSchemaRef(_external_root);
 
                 // do expanded schema
