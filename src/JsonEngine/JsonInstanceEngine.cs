@@ -299,9 +299,9 @@ namespace JsonEngine
                         prior_token = current_token;
                         current_token = '}' ;
 
-                        // When two '}' come in a row, the text between them is empty, so no
-                        // attribute is read. After a ']' the slice is still read.
-                        if (prior_token != '}')
+                        // After a '}' or ']' the text before this '}' is empty, so no
+                        // attribute is read.
+                        if (prior_token != '}' && prior_token != ']')
                         { // prior token wasn't an object ending with '}'
                             obj_named_attribute = AttributeObject.GetAttributeObject(json_schema_instance, current_pos + 1, i - current_pos - 1);
                             if (obj_attribute == null)
@@ -481,9 +481,9 @@ namespace JsonEngine
                         prior_token = current_token;
                         current_token = '}';
 
-                        // When two '}' come in a row, the text between them is empty, so no
-                        // attribute is read. After a ']' the slice is still read.
-                        if (prior_token != '}')
+                        // After a '}' or ']' the text before this '}' is empty, so no
+                        // attribute is read.
+                        if (prior_token != '}' && prior_token != ']')
                         { // prior token wasn't an object ending with '}'
                             obj_named_attribute = AttributeObject.GetAttributeObject(json_schema_instance, current_pos + 1, i - current_pos - 1);
                             if (obj_attribute == null)

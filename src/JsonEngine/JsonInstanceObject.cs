@@ -293,8 +293,7 @@ namespace JsonEngine
                 throw new ArgumentException(_exception_string);
             }
 
-            // Integer modulo on the long value; a MultipleOfValue of zero would divide by zero
-            // here.
+            // The constructor keeps MultipleOfValue above zero, so the remainder is always defined.
             if (json_schema_object.MultipleOfValue != null && (json_instance_value.Value % json_schema_object.MultipleOfValue) != 0)
             {
                 if (!string.IsNullOrEmpty(json_schema_object.ObjectName))

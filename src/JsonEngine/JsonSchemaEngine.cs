@@ -648,7 +648,7 @@ namespace JsonEngine
                          }
                          else
                          {
-                            if (last_char != '}')
+                            if (last_char != '}' && last_char != ']')
                             {
                                 temp_attribute_object = AttributeObject.GetAttributeObject(json_schema, start_position + 1, i - start_position - 1);
                                 if (attribute_object == null)
@@ -954,7 +954,7 @@ namespace JsonEngine
                          {
                             // Two closings in a row have no key/value text between them, so
                             // extraction is skipped for the second one.
-                            if (last_char != '}')
+                            if (last_char != '}' && last_char != ']')
                             {
                                 temp_attribute_object = AttributeObject.GetAttributeObject(json_schema, start_position + 1, i - start_position - 1);
                                 if (attribute_object == null)
@@ -1476,7 +1476,7 @@ namespace JsonEngine
 				            // For schema dependencies, the list is replaced on each pass anyway.
 				            depend_list.Clear();
 			            }
-			            if (dependency_type != JSON_DEPENDENCY_TYPE.INVALID && depend_object_list != null && depend_object_list.Count > 1)
+			            if (dependency_type != JSON_DEPENDENCY_TYPE.INVALID && depend_object_list != null && depend_object_list.Count > 0)
 				            json_schema_object.AddDependencies(dependency_type, depend_object_list);
 		            }
 
