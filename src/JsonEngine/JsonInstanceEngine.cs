@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using JsonUtilities;
@@ -102,7 +103,7 @@ namespace JsonEngine
                     // even when set, because JSON arrays hold no keys.
                     if (!string.IsNullOrEmpty(json_instance_object.ObjectName) && !is_array_item)
                         sb.Append(Environment.NewLine).Append("\"" + JsonUtility.DoTokenEscape(json_instance_object.ObjectName, false) + "\": ");
-                    sb.Append(json_instance_object.ObjectDoubleValue);
+                    sb.Append(Convert.ToString(json_instance_object.ObjectDoubleValue, CultureInfo.InvariantCulture));
                     break;
                 case JSON_TYPE.INTEGER:
                     if (!string.IsNullOrEmpty(json_instance_object.ObjectName) && !is_array_item)
@@ -125,7 +126,7 @@ namespace JsonEngine
                     sb.Append("null");
                     break;
                 case JSON_TYPE.ARRAY:
-                    if (!string.IsNullOrEmpty(json_instance_object.ObjectName))
+                    if (!string.IsNullOrEmpty(json_instance_object.ObjectName) && !is_array_item)
                         sb.Append(Environment.NewLine).Append("\"" + JsonUtility.DoTokenEscape(json_instance_object.ObjectName, false) + "\": [");
                     else
                         sb.Append(Environment.NewLine).Append("[");
@@ -143,9 +144,9 @@ namespace JsonEngine
                     sb.Append("]");
                     break;
                 case JSON_TYPE.OBJECT:
-                    // An unnamed object, such as the root, starts with a bare "{". A named one
-                    // writes its escaped name first.
-                    if (string.IsNullOrEmpty(json_instance_object.ObjectName))
+                    // An unnamed object, such as the root, or an array item starts with a bare
+                    // "{". A named one writes its escaped name first.
+                    if (string.IsNullOrEmpty(json_instance_object.ObjectName) || is_array_item)
                         sb.Append(Environment.NewLine).Append("{");
                     else
                         sb.Append(Environment.NewLine).Append("\"" + JsonUtility.DoTokenEscape(json_instance_object.ObjectName, false) + "\":  {");
@@ -562,7 +563,8 @@ namespace JsonEngine
                     case '"':
                         // Only an unescaped quote opens or closes a string. A quote right after a
                         // backslash leaves in_quote as it is, so a value such as "a\"}" does not
-                        // end early and its brace is not taken as structure.
+                        // end early and its brace is not taken as structure. An escaped backslash,
+                        // as in "C:\\", escapes nothing, so the quote after it does end the value.
                         if (in_quote && prior_char != '\\')
                         { // at the end quote
                             in_quote = false;
@@ -577,8 +579,8 @@ namespace JsonEngine
                 } // switch
 
                 // prior_char is updated for every character, not just tokens, and the quote test
-                // reads it before this update.
-                prior_char = json_schema_instance[i];
+                // reads it before this update. The second backslash of a pair is not kept as one.
+                prior_char = (json_schema_instance[i] == '\\' && prior_char == '\\') ? '\0' : json_schema_instance[i];
             } // for
 
             // return the first item

@@ -17,10 +17,9 @@ namespace JsonEngine
         private long? _object_integer_value = null;
         private double? _object_double_value = null;
         /// <summary>
-        /// Defaults to false rather than null, so every non-boolean instance reports false from
-        /// ObjectBooleanValue.
+        /// Defaults to null, so a non-boolean instance reports no value from ObjectBooleanValue.
         /// </summary>
-        private bool? _object_boolean_value = false;
+        private bool? _object_boolean_value = null;
         private JSON_TYPE _object_type = JSON_TYPE.INVALID;
         private List<JsonInstanceObject> _object_list = null;
         private string _exception_string = string.Empty;
@@ -665,12 +664,12 @@ namespace JsonEngine
                         json_schema_object.Description, json_schema_object.IsRequired);
                 }
 
-            // Elements are deep-copied before the type is set, so ObjectType is still INVALID
-            // during AddObject and array element names are not cleared here.
+            // The type is set before the elements are deep-copied, so AddObject clears the names
+            // of array elements.
+            _object_type = json_schema_object.ObjectType;
             AddObjects(json_instance_object_list);
 
             _object_name = json_schema_object.ObjectName;
-            _object_type = json_schema_object.ObjectType;
 
             // Validation runs against the caller's list, not the copies, so an exception leaves
             // the copied list on this half-built instance only.
@@ -853,16 +852,16 @@ namespace JsonEngine
                         }
             }
 
-            // Item schemas are matched to elements by position; element i must exist for each
-            // schema i of array or object type.
+            // Item schemas are matched to elements by position; a schema i of array or object type
+            // with no element i falls to the item type check, which refuses the short array.
             for (int i = 0; i < json_schema_object.ObjectList.Count; i++)
             {
-                if (json_schema_object.ObjectList[i].ObjectType == JSON_TYPE.ARRAY)
+                if (json_schema_object.ObjectList[i].ObjectType == JSON_TYPE.ARRAY && i < json_instance_object_list.Count)
                 {
 
                     ProcessArrayType(json_schema_object.ObjectList[i], json_instance_object_list[i].ObjectList);
                 }
-                else if (json_schema_object.ObjectList[i].ObjectType == JSON_TYPE.OBJECT)
+                else if (json_schema_object.ObjectList[i].ObjectType == JSON_TYPE.OBJECT && i < json_instance_object_list.Count)
                 {
                     ProcessObjectType(json_schema_object.ObjectList[i], json_instance_object_list[i].ObjectList);
                 }
@@ -1106,9 +1105,9 @@ namespace JsonEngine
                         break;
 
                     case JSON_TYPE.NULL:
-                        // NULL accepts any value handed in, since the null check above only
-                        // rejects null for non-NULL schemas.
-                        is_valid = true;
+                        // NULL accepts only a null value; the check above rejects null for the
+                        // other schemas.
+                        is_valid = instance_value == null;
                         break;
 
                     case JSON_TYPE.STRING:
@@ -1210,10 +1209,10 @@ namespace JsonEngine
                         current_schema_object_properties = json_schema_object.AdditionalPropertiesList[index];
 
 
-                    if (!IsValidJsonType(current_schema_object_properties, json_instance_object_list[i].ObjectType, json_instance_object_list))
+                    if (!IsValidJsonType(current_schema_object_properties, json_instance_object_list[i].ObjectType, GetInstanceValue(json_instance_object_list[i])))
                         if (index > json_schema_object.AdditionalPropertiesList.Count - 1 ||
                             (index <= json_schema_object.AdditionalPropertiesList.Count - 1 && 
-                            !IsValidJsonType(current_schema_object_properties, json_instance_object_list[i].ObjectType, json_instance_object_list)))
+                            !IsValidJsonType(current_schema_object_properties, json_instance_object_list[i].ObjectType, GetInstanceValue(json_instance_object_list[i]))))
                         {
                             if (!string.IsNullOrEmpty(json_schema_object.ObjectName))
                                 _exception_string = "ValidateAdditionalProperties: The JSON instance value type for the '" + json_schema_object.ObjectName + "' JSON OBJECT item does not match the type defined in the schema.";
@@ -1427,14 +1426,15 @@ namespace JsonEngine
             {
                 int index = -1;
 
-                // Extra items are paired with additional-item schemas by offset; unlike
-                // properties, running past the list fails instead of reusing the first schema.
+                // Extra items are paired with additional-item schemas by offset; as for
+                // properties, once the offset runs past that list the first schema is reused.
                 for (int i = json_schema_object.ObjectList.Count; i < json_instance_object_list.Count; i++)
                 {
                     index = i - json_schema_object.ObjectList.Count;
+                    if (index > json_schema_object.AdditionalItemsList.Count - 1)
+                        index = 0;
 
-                    if (index > json_schema_object.AdditionalItemsList.Count - 1 ||
-                        !IsValidJsonType(json_schema_object.AdditionalItemsList[index], json_instance_object_list[i].ObjectType, json_instance_object_list))
+                    if (!IsValidJsonType(json_schema_object.AdditionalItemsList[index], json_instance_object_list[i].ObjectType, GetInstanceValue(json_instance_object_list[i])))
                     {
                         if (!string.IsNullOrEmpty(json_schema_object.ObjectName))
                             _exception_string = "ValidateAdditionalItems: The JSON instance value type for the '" + json_schema_object.ObjectName + "' JSON ARRAY item does not match the type defined in the schema.";
@@ -1706,9 +1706,9 @@ namespace JsonEngine
             deep_copy._object_integer_value = json_instance_object._object_integer_value;
             deep_copy._object_double_value = json_instance_object._object_double_value;
             deep_copy._object_boolean_value = json_instance_object._object_boolean_value;
+            // The copy keeps the source's schema, so checks that compare MySchemaObject still pass.
+            deep_copy._my_json_schema_object = json_instance_object._my_json_schema_object;
 
-            // The schema reference is not copied, so a copy's MySchemaObject is the placeholder
-            // NULL schema made above.
             if (json_instance_object._object_list == null || json_instance_object._object_list.Count < 1)
                 return deep_copy;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 using JsonUtilities;
@@ -215,31 +216,31 @@ namespace JsonEngine
                 case JSON_TYPE.NUMBER:
                     object_string.Append(Environment.NewLine).Append("\"type\": \"number\"");
                     if (json_schema_object.MinimumValue != null)
-                        object_string.Append("," + Environment.NewLine).Append("\"minimum\": " + json_schema_object.MinimumValue);
+                        object_string.Append("," + Environment.NewLine).Append("\"minimum\": " + Convert.ToString(json_schema_object.MinimumValue, CultureInfo.InvariantCulture));
                     if (json_schema_object.MaximumValue != null)
-                        object_string.Append("," + Environment.NewLine).Append("\"maximum\": " + json_schema_object.MaximumValue);
+                        object_string.Append("," + Environment.NewLine).Append("\"maximum\": " + Convert.ToString(json_schema_object.MaximumValue, CultureInfo.InvariantCulture));
 
                     if (json_schema_object.ExclusiveMinimum)
                         object_string.Append("," + Environment.NewLine).Append("\"exclusiveMinimum\": true");
                     if (json_schema_object.ExclusiveMaximum)
                         object_string.Append("," + Environment.NewLine).Append("\"exclusiveMaximum\": true");
                     if (json_schema_object.MultipleOfValue != null)
-                        object_string.Append("," + Environment.NewLine).Append("\"multipleOf\": " + json_schema_object.MultipleOfValue);
+                        object_string.Append("," + Environment.NewLine).Append("\"multipleOf\": " + Convert.ToString(json_schema_object.MultipleOfValue, CultureInfo.InvariantCulture));
                     break;
                 // Integer schema object.
                 case JSON_TYPE.INTEGER:
                     object_string.Append("\n\"type\": \"integer\"");
                     if (json_schema_object.MinimumValue != null)
-                        object_string.Append(",\n\"minimum\": " + json_schema_object.MinimumValue);
+                        object_string.Append(",\n\"minimum\": " + Convert.ToString(json_schema_object.MinimumValue, CultureInfo.InvariantCulture));
                     if (json_schema_object.MaximumValue != null)
-                        object_string.Append(",\n\"maximum\": " + json_schema_object.MaximumValue);
+                        object_string.Append(",\n\"maximum\": " + Convert.ToString(json_schema_object.MaximumValue, CultureInfo.InvariantCulture));
                     
                     if (json_schema_object.ExclusiveMinimum)
                         object_string.Append("," + Environment.NewLine).Append("\"exclusiveMinimum\": true");
                     if (json_schema_object.ExclusiveMaximum)
                         object_string.Append("," + Environment.NewLine).Append("\"exclusiveMaximum\": true");
                     if (json_schema_object.MultipleOfValue != null)
-                        object_string.Append(",\n\"multipleOf\": " + json_schema_object.MultipleOfValue);
+                        object_string.Append(",\n\"multipleOf\": " + Convert.ToString(json_schema_object.MultipleOfValue, CultureInfo.InvariantCulture));
                     break;
                 // Boolean schema object.
                 case JSON_TYPE.BOOLEAN:
@@ -247,7 +248,7 @@ namespace JsonEngine
                     break;
                 // Null schema object.
                 case JSON_TYPE.NULL:
-                    object_string.Append(Environment.NewLine).Append("\"type\": null");
+                    object_string.Append(Environment.NewLine).Append("\"type\": \"null\"");
                     break;
                 // Object schema object.
                 case JSON_TYPE.OBJECT:
@@ -340,7 +341,7 @@ namespace JsonEngine
                         }
 
                         if (json_schema_object.AdditionalItemsList.Count > 1)
-                            object_string.Append("," + Environment.NewLine).Append("}");
+                            object_string.Append(Environment.NewLine).Append("}");
                     }
                     // If additional items bool is set to false.
                     else if (!json_schema_object.AdditionalItemsBool)
@@ -377,12 +378,12 @@ namespace JsonEngine
             // Add defintions.
             if (json_schema_object.Definitions != null && json_schema_object.Definitions.ObjectList != null && json_schema_object.Definitions.ObjectList.Count > 0)
             {
-                // Length > 1 means the builder holds more than just the bare "{", so a separating
-                // comma is needed.
-                if (object_string.ToString().Length > 1)
-                    object_string.Append("," + Environment.NewLine).Append("definitions: {");
+                // A separating comma is needed unless the builder ends with the opening "{" or
+                // with a header line's comma.
+                if (!object_string.ToString().EndsWith("{") && !object_string.ToString().EndsWith(","))
+                    object_string.Append("," + Environment.NewLine).Append("\"definitions\": {");
                 else
-                    object_string.Append(Environment.NewLine).Append("definitions: {");
+                    object_string.Append(Environment.NewLine).Append("\"definitions\": {");
                 
                 for (int ind = 0; ind < json_schema_object.Definitions.ObjectList.Count; ind++)
                 {
@@ -415,15 +416,15 @@ namespace JsonEngine
                 for (int ind = 0; ind < json_dependencies_object.ObjectList.Count; ind++)
                 {
                     if (ind > 0)
-                        dependencies_string.Append("," + Environment.NewLine).Append(json_dependencies_object.ObjectList[ind].ObjectName + ": ["); 
+                        dependencies_string.Append("," + Environment.NewLine).Append("\"" + json_dependencies_object.ObjectList[ind].ObjectName + "\": ["); 
                     else
-                        dependencies_string.Append(Environment.NewLine).Append(json_dependencies_object.ObjectList[ind].ObjectName + ": [");
+                        dependencies_string.Append(Environment.NewLine).Append("\"" + json_dependencies_object.ObjectList[ind].ObjectName + "\": [");
 
                     for (int ind1 = 0; ind1 < json_dependencies_object.ObjectList[ind].ObjectList.Count; ind1++)
                     {
                         if (ind1 > 0)
                             dependencies_string.Append(", ");
-                        dependencies_string.Append(json_dependencies_object.ObjectList[ind].ObjectList[ind1].ObjectName);
+                        dependencies_string.Append("\"" + json_dependencies_object.ObjectList[ind].ObjectList[ind1].ObjectName + "\"");
                     }
                     dependencies_string.Append("]");
                 }
@@ -433,9 +434,9 @@ namespace JsonEngine
                 for (int ind = 0; ind < json_dependencies_object.ObjectList.Count; ind++)
                 {
                     if (ind > 0)
-                        dependencies_string.Append("," + Environment.NewLine).Append(json_dependencies_object.ObjectList[ind].ObjectName + ": {"); 
+                        dependencies_string.Append("," + Environment.NewLine).Append("\"" + json_dependencies_object.ObjectList[ind].ObjectName + "\": {"); 
                     else
-                        dependencies_string.Append(Environment.NewLine).Append(json_dependencies_object.ObjectList[ind].ObjectName + ": {");
+                        dependencies_string.Append(Environment.NewLine).Append("\"" + json_dependencies_object.ObjectList[ind].ObjectName + "\": {");
 
                     dependencies_string.Append(DoProperty(json_dependencies_object.ObjectList[ind], false));
                     dependencies_string.Append(Environment.NewLine).Append("}");
@@ -1132,10 +1133,10 @@ namespace JsonEngine
                         # endregion Instance Section end   
                         
                     // Toggles whether the scan is inside a quoted string. A quote preceded by a
-                    // backslash does not toggle it, and while an instance block is open (flag_obj)
-                    // quotes are ignored. The structural cases above break early while either flag
-                    // is set, so braces, brackets, commas and markers inside string values are not
-                    // taken as structure.
+                    // backslash that is not itself escaped does not toggle it, and while an
+                    // instance block is open (flag_obj) quotes are ignored. The structural cases
+                    // above break early while either flag is set, so braces, brackets, commas and
+                    // markers inside string values are not taken as structure.
                     case '\"':
                     # region flag_esc
                     {
@@ -1147,7 +1148,8 @@ namespace JsonEngine
                     }
                     # endregion flag_esc
                 }
-                prev_token = json_schema[i];
+                // The second backslash of an escaped pair escapes nothing after it.
+                prev_token = (json_schema[i] == '\\' && prev_token == '\\') ? '\0' : json_schema[i];
             }   
            
             // The root object is pushed when its closing brace is reached with an empty stack. If
@@ -1296,15 +1298,15 @@ namespace JsonEngine
                     max_value = null;
                     min_value = null;
                     mult_of_value = null;
-                    if (! double.TryParse(value1, out db_value))
+                    if (! double.TryParse(value1, NumberStyles.Float, CultureInfo.InvariantCulture, out db_value))
                         max_value = null;
                     else
                         max_value = db_value;
-                    if (! double.TryParse(value, out db_value))
+                    if (! double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out db_value))
                         min_value = null;
                     else
                         min_value = db_value;
-                    if (! double.TryParse(value2, out db_value))
+                    if (! double.TryParse(value2, NumberStyles.Float, CultureInfo.InvariantCulture, out db_value))
                         mult_of_value = null;
                     else
                         mult_of_value = db_value;
@@ -1327,15 +1329,15 @@ namespace JsonEngine
                     max_value = null;
                     min_value = null;
                     mult_of_value = null;
-                    if (! double.TryParse(value1, out db_value))
+                    if (! double.TryParse(value1, NumberStyles.Float, CultureInfo.InvariantCulture, out db_value))
                         max_value = null;
                     else
                         max_value = db_value;
-                    if (! double.TryParse(value, out db_value))
+                    if (! double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out db_value))
                         min_value = null;
                     else
                         min_value = db_value;
-                    if (! double.TryParse(value2, out db_value))
+                    if (! double.TryParse(value2, NumberStyles.Float, CultureInfo.InvariantCulture, out db_value))
                         mult_of_value = null;
                     else
                         mult_of_value = db_value;
@@ -1350,6 +1352,7 @@ namespace JsonEngine
                 case JSON_TYPE.NULL:
                 {
                     json_schema_object = new JsonSchemaObject(object_name, object_type, description);
+                    json_schema_object.ObjectID = id;
                     break;
                 }
                 case JSON_TYPE.OBJECT:
@@ -1531,6 +1534,10 @@ namespace JsonEngine
                     break;
                 }
             }
+            // Without a type, combinator or reference there is no schema to hold a title, default,
+            // enum or definitions.
+            if (json_schema_object == null)
+                return null;
             
             if ((!string.IsNullOrEmpty(title)) && (json_schema_object != null))
                 json_schema_object.Title = title;
@@ -1610,7 +1617,8 @@ namespace JsonEngine
             // This handles a combinator whose first entry is a type list. Each listed type is
             // turned into its own {"type": ...} subschema. For example, ["string","null"] becomes
             // two schemas.
-            if (!string.IsNullOrEmpty(constraint_object.ObjectList[0].Name) && constraint_object.ObjectList[0].Name.Equals("type"))    
+            if (!string.IsNullOrEmpty(constraint_object.ObjectList[0].Name) && constraint_object.ObjectList[0].Name.Equals("type")
+                && constraint_object.ObjectList[0].ObjectList.Count > 0)    
             {
                 AttributeObject attribute = null;
                 AttributeObject new_attribute = null;
@@ -1625,6 +1633,10 @@ namespace JsonEngine
                     list.Add(attribute);
                 }
             }
+            // A named first entry, such as a plain "type", means the combinator holds one schema
+            // object, as in "not": {"type": "string"}, instead of an array of schemas.
+            else if (!string.IsNullOrEmpty(constraint_object.ObjectList[0].Name))
+                list = new List<AttributeObject>() { constraint_object };
             else
                 list = constraint_object.ObjectList;
 
@@ -1707,7 +1719,8 @@ namespace JsonEngine
                 JsonSchemaObject json_ext_ref_obj = null;
                 if (ext_ref_components.Length == 1 && _schema_ref_list.ContainsKey(json_schema_object.SchemaReferenceUri))
                 {
-                    json_ext_ref_obj = _schema_ref_list[json_schema_object.SchemaReferenceUri];
+                    // A copy, so renaming it below leaves the registered schema as it was.
+                    json_ext_ref_obj = JsonSchemaObject.CopyObject(_schema_ref_list[json_schema_object.SchemaReferenceUri]);
                 }
                 else if (ext_ref_components.Length > 1 && _schema_ref_list.ContainsKey(ext_ref_components[0] + "#"))
                 {

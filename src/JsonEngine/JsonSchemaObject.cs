@@ -1171,11 +1171,11 @@ namespace JsonEngine
                     throw new ArgumentException("AddObject: JSON Constriant property type is invalid");
 
                 // Constraint members are de-duplicated by full Equals against the stored copies.
-                // Since Equals also compares names, the check runs before the copy's name is
-                // cleared.
-                if (!IsSimilarSchemaExist(json_schema_object, _object_list))
+                // Since Equals also compares names, the copy's name is cleared before the check,
+                // as the stored copies' names were.
+                ReplaceObjectName(String.Empty, json_schema_object_copy);
+                if (!IsSimilarSchemaExist(json_schema_object_copy, _object_list))
                 {
-                    ReplaceObjectName(String.Empty, json_schema_object_copy);
                     _object_list.Add(json_schema_object_copy);
                 }
             }
@@ -2048,6 +2048,8 @@ namespace JsonEngine
                 CopySchemaArray(json_schema_object);
             else if (json_schema_object.ObjectType == JSON_TYPE.OBJECT) copied_object =
                 CopySchemaObject(json_schema_object);
+            else if (json_schema_object.ObjectType == JSON_TYPE.NULL) copied_object =
+                CopySchemaNull(json_schema_object);
             else if ((json_schema_object.ObjectConstraint == JSON_CONSTRAINT_TYPE.ALLOF ||
                     json_schema_object.ObjectConstraint == JSON_CONSTRAINT_TYPE.ANYOF ||
                     json_schema_object.ObjectConstraint == JSON_CONSTRAINT_TYPE.ONEOF ||

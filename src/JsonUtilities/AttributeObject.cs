@@ -138,13 +138,13 @@ namespace JsonUtilities
 
         public static String GetAttributeValue(String name, List<AttributeObject> attribute_object_list)
         {
-            // The key "name" is special: it returns the Name of the first entry whose Value is
+            // The key "name" is special: it returns the text of the first entry whose Name is
             // empty, meaning a bare entry with no colon, not an entry named "name".
             if (name.Equals("name"))
             {
                 foreach (AttributeObject attr in attribute_object_list)
                 {
-                    if (String.IsNullOrEmpty(attr.Value)) return attr.Name;
+                    if (String.IsNullOrEmpty(attr.Name)) return attr.Value;
                 }
             }
             else

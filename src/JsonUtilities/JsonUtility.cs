@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using JsonEngine;
 
@@ -40,7 +41,7 @@ namespace JsonUtilities
         public const string SchemaVersion4 = "http://json-schema.org/draft-04/schema#";
         public const string SchemaVersionCurrent = "http://json-schema.org/schema#";
 
-        public const string RegExRemoteURI = "^(http|https|ftp|file|[a-zA-Z0-9]*)\\://|[a-zA-Z0-9\\-\\.]+\\.[a-zA-Z](:[a-zA-Z0-9]*)?/?\n                                                     ([a-zA-Z0-9\\-\\._\\?\\,\\'/\\\\\\+&amp;%\\$#\\=~])*[^\\.\\,\\)\\(\\s]$";
+        public const string RegExRemoteURI = "^(http|https|ftp|file|[a-zA-Z0-9]*)\\://|[a-zA-Z0-9\\-\\.]+\\.[a-zA-Z](:[a-zA-Z0-9]*)?/?([a-zA-Z0-9\\-\\._\\?\\,\\'/\\\\\\+&amp;%\\$#\\=~])*[^\\.\\,\\)\\(\\s]$";
         public const string RegExLocalURI = "^#[a-zA-Z][a-zA-Z0-9\\\\_]+$";
         public const string RegExDefinitionsURI = "^#/(definitions)([/][a-zA-Z][a-zA-Z0-9\\\\_]+)+$";
 
@@ -110,7 +111,7 @@ namespace JsonUtilities
             switch (json_schema_object.ObjectType)
             {
                 case JSON_TYPE.NUMBER:
-                    curr_instance_obj = new JsonInstanceObject(json_schema_object, Convert.ToDouble(attribute_object.Value));
+                    curr_instance_obj = new JsonInstanceObject(json_schema_object, Convert.ToDouble(attribute_object.Value, CultureInfo.InvariantCulture));
                     break;
                 case JSON_TYPE.INTEGER:
                     curr_instance_obj = new JsonInstanceObject(json_schema_object, Convert.ToInt64(attribute_object.Value));
@@ -139,12 +140,13 @@ namespace JsonUtilities
                             if (sub_instance_obj != null) instance_object_list.Add(sub_instance_obj);
                         }// end of foreach(AttributeObject curr_arr_obj ...)
                     }
-                    else if (json_schema_object.ObjectList.Count > 1)
+                    else
                     {
                         instance_object_list = new List<JsonInstanceObject>();
 
-                        // The Schema Defined the Item(s) for the List
-                        for (int index = 0; index < json_schema_object.ObjectList.Count; index++)
+                        // The Schema Defined the Item(s) for the List, in tuple form or none at
+                        // all; elements past the item schemas are additional items.
+                        for (int index = 0; index < json_schema_object.ObjectList.Count && index < attribute_object.ObjectList.Count; index++)
                         {
                             sub_instance_obj = ConvertToObjects(json_schema_object.ObjectList[index],
                                                                 attribute_object.ObjectList[index]);
@@ -173,7 +175,9 @@ namespace JsonUtilities
 
                                     try
                                     {
-                                        curr_schema_obj = json_schema_object.AdditionalItemsList[ai_index];
+                                        // Past the end of the additional item list the first
+                                        // additional schema is reused.
+                                        curr_schema_obj = json_schema_object.AdditionalItemsList[ai_index < json_schema_object.AdditionalItemsList.Count ? ai_index : 0];
                                         // A null entry in the additional item list falls back to
                                         // the first additional schema.
                                         if (curr_schema_obj == null)
@@ -204,7 +208,7 @@ namespace JsonUtilities
                                 }// end of for(int si ...)
                             }// end of if(additional_items == true)
                         }// end of if(attribute_object.ObjectList.Count > json_schema_object.ObjectList.Count)
-                    }// end of else if(json_schema_object.ObjectList.Count > 1)
+                    }// end of else
 
                     // An array or object with no converted children yields no instance, so the
                     // parent's "!= null" checks drop it.
@@ -227,35 +231,39 @@ namespace JsonUtilities
                         if (sub_instance_obj != null) instance_object_list.Add(sub_instance_obj);
                     }// end of foreach(JsonSchemaObject curr_schema_obj ...)
 
-                    // Check for possible additional items
-                    if (attribute_object.ObjectList.Count > json_schema_object.ObjectList.Count)
+                    // Check for possible additional items: the members that the schema does not
+                    // declare, wherever they stand in the instance
+                    List<AttributeObject> extra_attr_list = attribute_object.ObjectList.FindAll(attr =>
+                        !json_schema_object.ObjectList.Exists(schema_obj => attr.Name.Equals(DoTokenEscape(schema_obj.ObjectName, false))));
+                    if (extra_attr_list.Count > 0)
                     {
                         int seg_count;
                         int ai_index = 0;
                         if (json_schema_object.AdditionalPropertiesList != null && json_schema_object.AdditionalPropertiesList.Count > 0)
                         {
-                            seg_count = json_schema_object.AdditionalPropertiesList.Count + json_schema_object.ObjectList.Count;
+                            seg_count = json_schema_object.AdditionalPropertiesList.Count;
                             ai_index = 0;
 
-                            if (seg_count > attribute_object.ObjectList.Count)
+                            if (seg_count > extra_attr_list.Count)
                                 throw new ArgumentException("ConvertToObjects: The number of additional properties in the JSON OBJECT instance " +
                                                             "list is less than the number permitted in the associated schema.");
 
                             JsonSchemaObject curr_schema_obj = null;
-                            for (int si = json_schema_object.ObjectList.Count; si < attribute_object.ObjectList.Count; si++)
+                            for (int si = 0; si < extra_attr_list.Count; si++)
                             {
-                                ai_index = si - json_schema_object.ObjectList.Count;
+                                ai_index = si;
 
                                 try
                                 {
                                     // With several additional property schemas they are matched by
-                                    // position. With one, it is reused for every extra property.
-                                    if (json_schema_object.AdditionalPropertiesList.Count > 1)
+                                    // position. Past the end of the list, as with one, the first is
+                                    // reused for every extra property.
+                                    if (ai_index < json_schema_object.AdditionalPropertiesList.Count)
                                         curr_schema_obj = JsonSchemaObject.CopyObject(json_schema_object.AdditionalPropertiesList[ai_index]);
                                     else
                                         curr_schema_obj = JsonSchemaObject.CopyObject(json_schema_object.AdditionalPropertiesList[0]);
-                                    JsonSchemaObject.ReplaceObjectName(attribute_object.ObjectList[si].Name, curr_schema_obj);
-                                    sub_instance_obj = ConvertToObjects(curr_schema_obj, attribute_object.ObjectList[si]);
+                                    JsonSchemaObject.ReplaceObjectName(extra_attr_list[si].Name, curr_schema_obj);
+                                    sub_instance_obj = ConvertToObjects(curr_schema_obj, extra_attr_list[si]);
                                     if (sub_instance_obj != null) instance_object_list.Add(sub_instance_obj);
                                 }// end of try
                                 catch (Exception)
@@ -269,32 +277,32 @@ namespace JsonUtilities
                             JSON_TYPE additional_type = JSON_TYPE.INVALID;
                             JsonSchemaObject default_schema_obj = null;
 
-                            for (int si = json_schema_object.ObjectList.Count; si < attribute_object.ObjectList.Count; si++)
+                            for (int si = 0; si < extra_attr_list.Count; si++)
                             {
                                 default_schema_obj = null;
-                                additional_type = GuessJsonType(attribute_object.ObjectList[si]);
+                                additional_type = GuessJsonType(extra_attr_list[si]);
 
                                 // Check pattern_prop match
-                                default_schema_obj = GetPatternProp(attribute_object.ObjectList[si], json_schema_object);
+                                default_schema_obj = JsonSchemaObject.CopyObject(GetPatternProp(extra_attr_list[si], json_schema_object));
                                 if (default_schema_obj == null)
                                 {
-                                    default_schema_obj = new JsonSchemaObject(attribute_object.ObjectList[si].Name, additional_type, String.Empty);
+                                    default_schema_obj = new JsonSchemaObject(extra_attr_list[si].Name, additional_type, String.Empty);
 
                                     if (default_schema_obj.ObjectType == JSON_TYPE.ARRAY || default_schema_obj.ObjectType == JSON_TYPE.OBJECT)
-                                        default_schema_obj.AddObjects(GuessInnerSchema(default_schema_obj.ObjectType, attribute_object.ObjectList[si].ObjectList));
+                                        default_schema_obj.AddObjects(GuessInnerSchema(default_schema_obj.ObjectType, extra_attr_list[si].ObjectList));
                                 }// end of if(default_schema_obj == null)
                                 else
                                 {
-                                    // Here the matched pattern schema object itself is renamed to
-                                    // the instance property name, not a copy of it.
-                                    JsonSchemaObject.ReplaceObjectName(attribute_object.ObjectList[si].Name, default_schema_obj);
+                                    // Here a copy of the matched pattern schema object is renamed
+                                    // to the instance property name, so the pattern keeps its own.
+                                    JsonSchemaObject.ReplaceObjectName(extra_attr_list[si].Name, default_schema_obj);
                                 }
 
-                                sub_instance_obj = ConvertToObjects(default_schema_obj, attribute_object.ObjectList[si]);
+                                sub_instance_obj = ConvertToObjects(default_schema_obj, extra_attr_list[si]);
                                 if (sub_instance_obj != null) instance_object_list.Add(sub_instance_obj);
                             }// end of for(int si ...)
                         }// end of else if(additional_properties == true)
-                    }// end of if(attribute_list.Count > schema_list.Count)
+                    }// end of if(extra_attr_list.Count > 0)
 
                     if (instance_object_list.Count > 0)
                         curr_instance_obj = new JsonInstanceObject(json_schema_object, instance_object_list);
@@ -598,7 +606,7 @@ namespace JsonUtilities
                     return JSON_TYPE.NULL;
                 if (Int64.TryParse(attribute_object.Value, out long_value))
                     return JSON_TYPE.INTEGER;
-                if (Double.TryParse(attribute_object.Value, out double_value))
+                if (Double.TryParse(attribute_object.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double_value))
                     return JSON_TYPE.NUMBER;
                 return JSON_TYPE.STRING;
             }// end of if(!String.IsNullOrEmpty(attribute_object.Value))

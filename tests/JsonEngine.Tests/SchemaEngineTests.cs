@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
 using Xunit;
 
 namespace JsonEngine.Tests
@@ -50,6 +51,22 @@ namespace JsonEngine.Tests
             Assert.Throws<ArgumentException>(() => new JsonInstanceEngine().Deserialize(schema, "{\"a\": 0}"));
         }
 
+        [Fact]
+        public void ExternalReferenceLeavesTheAddedSchemaAsItWas()
+        {
+            JsonSchemaEngine engine = new JsonSchemaEngine();
+            JsonSchemaObject count = new JsonSchemaObject("count", JSON_TYPE.INTEGER, 1D, null, null);
+            count.ObjectID = "http://example.test/count.json";
+            engine.AddSchemaRef(count);
+
+            JsonSchemaObject schema = engine.Deserialize("{\"type\": \"object\", \"properties\": {\"a\": {\"$ref\": \"http://example.test/count.json\"}}, \"required\": [\"a\"]}");
+
+            Assert.Equal(1D, JsonSchemaObject.FindSchemaObjectByName("a", schema).MinimumValue);
+            Assert.Equal("count", count.ObjectName);
+            Assert.Equal("http://example.test/count.json", count.ObjectID);
+            Assert.False(count.IsRequired);
+        }
+
         [Theory]
         [InlineData("{\"type\": \"object\", \"properties\": {\"a\": {\"$ref\": \"http://example.test/none.json#x\"}}}")]
         [InlineData("{\"type\": \"object\", \"properties\": {\"a\": {\"$ref\": \"#missing\"}}}")]
@@ -68,6 +85,44 @@ namespace JsonEngine.Tests
 
             Assert.Throws<ArgumentException>(() => engine.AddSchemaRef(root));
             Assert.Throws<ArgumentException>(() => engine.AddSchemaRef(new JsonSchemaObject("n", JSON_TYPE.INTEGER)));
+        }
+
+        [Fact]
+        public void SchemaBuiltInCodeKeepsANullPropertyId()
+        {
+            JsonSchemaObject spouse = new JsonSchemaObject("spouse", JSON_TYPE.NULL);
+            spouse.ObjectID = "spouse_id";
+            JsonSchemaObject person = new JsonSchemaObject(JSON_VERSION.V4, "Person", "", "person-1");
+            person.AddObject(spouse);
+
+            Assert.NotNull(JsonSchemaObject.FindSchemaObjectByID("spouse_id", person));
+            Assert.Contains("\"type\": \"null\"", new JsonSchemaEngine().Serialize(person));
+        }
+
+        [Theory]
+        [InlineData("\"dependencies\": {\"a\": [\"b\"]}")]
+        [InlineData("\"dependencies\": {\"a\": {\"properties\": {\"b\": {\"type\": \"string\"}}}}")]
+        public void SerializedSchemaIsJson(string more)
+        {
+            JsonSchemaEngine engine = new JsonSchemaEngine();
+            JsonSchemaObject schema = engine.Deserialize("{\"type\": \"object\", \"definitions\": {\"pos\": {\"type\": \"integer\"}}, \"properties\": {\"a\": {\"type\": \"integer\"}, \"b\": {\"type\": \"string\"}}, " + more + "}");
+            JsonSchemaObject definitions_only = new JsonSchemaObject("", JSON_TYPE.INVALID);
+            definitions_only.Title = "Defs";
+            definitions_only.AddDefinition(new JsonSchemaObject("pos", JSON_TYPE.INTEGER));
+
+            string text = engine.Serialize(schema);
+            JsonDocument.Parse(text).Dispose();
+            JsonDocument.Parse(engine.Serialize(definitions_only)).Dispose();
+            Assert.Equal(schema, engine.Deserialize(text));
+        }
+
+        [Fact]
+        public void UntypedPropertyWithADefaultIsLeftOut()
+        {
+            JsonSchemaObject schema = new JsonSchemaEngine().Deserialize("{\"type\": \"object\", \"properties\": {\"v\": {\"default\": 5}, \"w\": {\"type\": \"integer\"}}}");
+
+            Assert.Null(JsonSchemaObject.FindSchemaObjectByName("v", schema));
+            Assert.NotNull(JsonSchemaObject.FindSchemaObjectByName("w", schema));
         }
 
         [Fact]

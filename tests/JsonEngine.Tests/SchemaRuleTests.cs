@@ -82,6 +82,11 @@ namespace JsonEngine.Tests
         [InlineData(false, "{\"type\": \"array\", \"items\": {\"type\": \"integer\"}, \"uniqueItems\": true}", "[1, 1]")]
         [InlineData(true, "{\"type\": \"array\", \"items\": [{\"type\": \"integer\"}, {\"type\": \"string\", \"maxLength\": 1}]}", "[1, \"x\"]")]
         [InlineData(false, "{\"type\": \"array\", \"items\": [{\"type\": \"integer\"}, {\"type\": \"string\", \"maxLength\": 1}]}", "[1, \"xy\"]")]
+        [InlineData(false, "{\"type\": \"array\", \"items\": [{\"type\": \"integer\"}, {\"type\": \"string\"}]}", "[1]")]
+        [InlineData(false, "{\"type\": \"array\", \"items\": [{\"type\": \"object\", \"properties\": {\"a\": {\"type\": \"integer\"}}}, {\"type\": \"object\"}]}", "[{\"a\": 1}]")]
+        [InlineData(true, "{\"type\": \"array\", \"items\": [{\"type\": \"integer\"}, {\"type\": \"string\"}], \"additionalItems\": {\"type\": \"boolean\"}}", "[1, \"x\", true, false]")]
+        [InlineData(true, "{\"type\": \"array\", \"items\": [{\"type\": \"integer\"}, {\"type\": \"string\"}], \"additionalItems\": {\"anyOf\": [{\"type\": \"boolean\"}, {\"type\": \"integer\"}]}}", "[1, \"x\", true]")]
+        [InlineData(true, "{\"type\": \"array\"}", "[1, \"x\"]")]
         public void ArrayItems(bool valid, string property_schema, string value)
         {
             CheckProperty(valid, property_schema, value);
@@ -104,6 +109,14 @@ namespace JsonEngine.Tests
         }
 
         [Theory]
+        [InlineData(true, "5")]
+        [InlineData(false, "\"x\"")]
+        public void NotTakesOneSchema(bool valid, string value)
+        {
+            CheckProperty(valid, "{\"not\": {\"type\": \"string\"}}", value);
+        }
+
+        [Theory]
         [InlineData(true, "{\"card\": [\"billing\"]}", "{\"name\": \"x\", \"card\": 1, \"billing\": \"y\"}")]
         [InlineData(false, "{\"card\": [\"billing\"]}", "{\"name\": \"x\", \"card\": 1}")]
         [InlineData(false, "{\"card\": [\"billing\"], \"billing\": [\"name\"]}", "{\"card\": 1, \"billing\": \"y\"}")]
@@ -113,9 +126,27 @@ namespace JsonEngine.Tests
             Check(valid, "{\"type\": \"object\", \"properties\": {\"name\": {\"type\": \"string\"}, \"card\": {\"type\": \"integer\"}, \"billing\": {\"type\": \"string\"}}, \"dependencies\": " + dependencies + "}", instance_text);
         }
 
+        [Fact]
+        public void DependenciesHoldInArrayItems()
+        {
+            CheckProperty(true, "{\"type\": \"array\", \"items\": {\"type\": \"object\", \"properties\": {\"card\": {\"type\": \"integer\"}, \"billing\": {\"type\": \"string\"}}, \"dependencies\": {\"card\": [\"billing\"]}}}",
+                "[{\"card\": 1, \"billing\": \"y\"}]");
+        }
+
+        [Theory]
+        [InlineData(true, "{\"type\": \"integer\", \"maximum\": 9}", "{\"x\": 5, \"a\": \"p\"}")]
+        [InlineData(false, "{\"type\": \"integer\", \"maximum\": 9}", "{\"x\": 50, \"a\": \"p\"}")]
+        [InlineData(true, "{\"anyOf\": [{\"type\": \"string\"}, {\"type\": \"integer\"}]}", "{\"a\": \"p\", \"x\": \"y\"}")]
+        [InlineData(false, "{\"anyOf\": [{\"type\": \"string\"}, {\"type\": \"integer\"}]}", "{\"a\": \"p\", \"x\": true}")]
+        public void AdditionalProperties(bool valid, string additional_schema, string instance_text)
+        {
+            Check(valid, "{\"type\": \"object\", \"properties\": {\"a\": {\"type\": \"string\"}}, \"additionalProperties\": " + additional_schema + "}", instance_text);
+        }
+
         [Theory]
         [InlineData(true, "{\"n_1\": 5, \"s_1\": \"x\"}")]
         [InlineData(false, "{\"n_1\": 12}")]
+        [InlineData(false, "{\"n_1\": 5, \"n_2\": 12}")]
         public void PatternProperties(bool valid, string instance_text)
         {
             Check(valid, "{\"type\": \"object\", \"patternProperties\": {\"^n_[0-9]*$\": {\"type\": \"integer\", \"maximum\": 9}, \"^s_[0-9]*$\": {\"type\": \"string\"}}}", instance_text);
