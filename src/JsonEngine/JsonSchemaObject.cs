@@ -2368,6 +2368,9 @@ namespace JsonEngine
                                            json_schema_object.Description,
                                            json_schema_object.IsRequired);
 
+            new_json_schema_object.Title = json_schema_object.Title;
+            new_json_schema_object.ObjectID = json_schema_object.ObjectID;
+
             return new_json_schema_object;
         }
 

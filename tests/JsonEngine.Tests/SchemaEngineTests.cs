@@ -88,14 +88,18 @@ namespace JsonEngine.Tests
         }
 
         [Fact]
-        public void SchemaBuiltInCodeKeepsANullPropertyId()
+        public void SchemaBuiltInCodeKeepsPropertyIds()
         {
             JsonSchemaObject spouse = new JsonSchemaObject("spouse", JSON_TYPE.NULL);
             spouse.ObjectID = "spouse_id";
+            JsonSchemaObject home = new JsonSchemaObject("home", JSON_POINTER_TYPE.DEFINITIONS, "address", "");
+            home.ObjectID = "home_id";
             JsonSchemaObject person = new JsonSchemaObject(JSON_VERSION.V4, "Person", "", "person-1");
             person.AddObject(spouse);
+            person.AddObject(home);
 
             Assert.NotNull(JsonSchemaObject.FindSchemaObjectByID("spouse_id", person));
+            Assert.NotNull(JsonSchemaObject.FindSchemaObjectByID("home_id", person));
             Assert.Contains("\"type\": \"null\"", new JsonSchemaEngine().Serialize(person));
         }
 
