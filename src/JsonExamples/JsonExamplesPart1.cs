@@ -22,21 +22,21 @@ namespace JsonExamples {
     /// self-test, so a new example needs a new case here and a higher _max_menu_items.
     /// </summary>
     public void DoExample1Menu() {
-      int mINT = 0;
-      bool mBOOL = false;
+      int choice = 0;
+      bool status = false;
 
-      while (mINT != _max_menu_items) {
+      while (choice != _max_menu_items) {
         Console.Clear();
 
         ExamplesUtility.DrawTitle("Examples Part 1");
 
         DrawExample1Menu(_max_menu_items);
 
-        // When TryParse fails, mINT is set to 0. The loop therefore keeps running and the "for
+        // When TryParse fails, choice is set to 0. The loop therefore keeps running and the "for
         // Menu" prompt is shown after the error message.
-        mBOOL = Int32.TryParse(Console.ReadLine(), out mINT);
-        if (mBOOL == true) {
-          switch (mINT) {
+        status = Int32.TryParse(Console.ReadLine(), out choice);
+        if (status == true) {
+          switch (choice) {
           case 1: Example_1_1(); break;
           case 2: Example_1_2(); break;
           case 3: Example_1_3(); break;
@@ -55,7 +55,7 @@ namespace JsonExamples {
           // Only the exit value is allowed to reach default silently. Any other unknown number is
           // reported as an error.
           default:
-            if (mINT != _max_menu_items) {
+            if (choice != _max_menu_items) {
               ExamplesUtility.ErrorMessage();
             }
             break;
@@ -65,8 +65,8 @@ namespace JsonExamples {
         }
         // A number above the exit value shows neither prompt, but the loop still waits for a key
         // and then redraws the menu.
-        if (mINT < _max_menu_items) Console.WriteLine("Press the Enter/Return Key for Menu");
-        else if (mINT == _max_menu_items) Console.WriteLine("Press the Enter/Return Key to Exit");
+        if (choice < _max_menu_items) Console.WriteLine("Press the Enter/Return Key for Menu");
+        else if (choice == _max_menu_items) Console.WriteLine("Press the Enter/Return Key to Exit");
         Console.ReadKey();
       }
     }
@@ -108,14 +108,14 @@ namespace JsonExamples {
     private JsonSchemaObject Example_1_1(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = new JsonSchemaObject(JSON_VERSION.V4, "PersonInfo",
+      JsonSchemaObject personInfoObject = new JsonSchemaObject(JSON_VERSION.V4, "PersonInfo",
                               "Prospective Employee Detail Form", "FormID-001");
       // A null instance is passed because this step builds only the top-level schema and no
       // instance.
-      ExamplesUtility.SanityTest("Example 1_1", mSTR, null);
-      if (display_output == false) return (mSTR);
+      ExamplesUtility.SanityTest("Example 1_1", personInfoObject, null);
+      if (display_output == false) return (personInfoObject);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
 
       Console.WriteLine(ExamplesUtility.DisplayExampleData("Example 1_1",
                         "Example to demonstrate Top-Level JSON schema structure",
@@ -126,15 +126,15 @@ namespace JsonExamples {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
       // This starts from the bare PersonInfo schema of Example_1_1.
-      JsonSchemaObject mSTR = Example_1_1(false);
+      JsonSchemaObject personInfoObject = Example_1_1(false);
 
       // String length limits: first and last names must be 2 to 100 characters.
       JsonSchemaObject firstNameObject = new JsonSchemaObject("firstName", 2, 100,
                           string.Empty, "First Name of Applicant");
       JsonSchemaObject lastNameObject = new JsonSchemaObject("lastName", 2, 100,
                           string.Empty, "Last Name of Applicant");
-      mSTR.AddObject(firstNameObject);
-      mSTR.AddObject(lastNameObject);
+      personInfoObject.AddObject(firstNameObject);
+      personInfoObject.AddObject(lastNameObject);
 
       JsonInstanceObject firstNameInstance = new JsonInstanceObject(firstNameObject, "Donkey");
       JsonInstanceObject lastNameInstance = new JsonInstanceObject(lastNameObject, "Hotey");
@@ -142,18 +142,18 @@ namespace JsonExamples {
       _instance_object_list = new List<JsonInstanceObject>();
       _instance_object_list.Add(firstNameInstance);
       _instance_object_list.Add(lastNameInstance);
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
-      // Later examples read mSTR.MyInstanceObject.ObjectList and extend it. That works only
-      // because the instance is attached to the schema here; removing this call would break
+      // Later examples read personInfoObject.MyInstanceObject.ObjectList and extend it. That works
+      // only because the instance is attached to the schema here; removing this call would break
       // Examples 1_3 onward.
-      mSTR.SetMyInstanceObject(mINST);
+      personInfoObject.SetMyInstanceObject(personInfoInstance);
 
-      ExamplesUtility.SanityTest("Example 1_2", mSTR, mINST);
-      if (display_output == false) return (mSTR);
+      ExamplesUtility.SanityTest("Example 1_2", personInfoObject, personInfoInstance);
+      if (display_output == false) return (personInfoObject);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -173,7 +173,7 @@ namespace JsonExamples {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
       // The schema from 1_2 already carries firstName, lastName and their instance list.
-      JsonSchemaObject mSTR = Example_1_2(false);
+      JsonSchemaObject personInfoObject = Example_1_2(false);
 
       JsonSchemaObject genderObject = new JsonSchemaObject("gender", null, null,
                           string.Empty, "Gender of Applicant");
@@ -188,22 +188,22 @@ namespace JsonExamples {
       // The second argument is the position in enumValues, counted from 0. Here 1 selects
       // "female". The instance value "other" is still one of the listed values.
       genderObject.AddEnumList(enumValues, 1);
-      mSTR.AddObject(genderObject);
+      personInfoObject.AddObject(genderObject);
 
       JsonInstanceObject genderInstance = new JsonInstanceObject(genderObject, "other");
       // This appends to the instance list stored on the schema by Example_1_2, rather than
       // starting a new list. The new instance therefore keeps the earlier fields.
-      _instance_object_list = mSTR.MyInstanceObject.ObjectList;
+      _instance_object_list = personInfoObject.MyInstanceObject.ObjectList;
       _instance_object_list.Add(genderInstance);
 
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
 
-      ExamplesUtility.SanityTest("Example 1_3", mSTR, mINST);
-      if (display_output == false) return (mSTR);
+      ExamplesUtility.SanityTest("Example 1_3", personInfoObject, personInfoInstance);
+      if (display_output == false) return (personInfoObject);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -219,25 +219,25 @@ namespace JsonExamples {
     private JsonSchemaObject Example_1_4(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = Example_1_3(false);
+      JsonSchemaObject personInfoObject = Example_1_3(false);
 
       // Integer range 18 to 55. The instance value 28 lies inside it.
       JsonSchemaObject ageObject = new JsonSchemaObject("age", JSON_TYPE.INTEGER, 18.0, 55.0,
                           null, "The Age of the Applicant ");
-      mSTR.AddObject(ageObject);
+      personInfoObject.AddObject(ageObject);
 
       JsonInstanceObject ageInstance = new JsonInstanceObject(ageObject, 28);
-      _instance_object_list = mSTR.MyInstanceObject.ObjectList;
+      _instance_object_list = personInfoObject.MyInstanceObject.ObjectList;
       _instance_object_list.Add(ageInstance);
 
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
 
-      ExamplesUtility.SanityTest("Example 1_4", mSTR, mINST);
-      if (display_output == false) return (mSTR); 
+      ExamplesUtility.SanityTest("Example 1_4", personInfoObject, personInfoInstance);
+      if (display_output == false) return (personInfoObject); 
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -252,7 +252,7 @@ namespace JsonExamples {
     private JsonSchemaObject Example_1_5(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = Example_1_4(false);
+      JsonSchemaObject personInfoObject = Example_1_4(false);
 
       string trainingDescription = "Does the applicant require training?";
       // The name "training?" contains a character that is unusual in a property name, and it is
@@ -266,20 +266,20 @@ namespace JsonExamples {
       // This passes -1 where other enum lists pass a position from 0. The list still holds both
       // boolean values.
       trainingObject.AddEnumList(enumValues, -1);
-      mSTR.AddObject(trainingObject);
+      personInfoObject.AddObject(trainingObject);
 
       JsonInstanceObject trainingInstance = new JsonInstanceObject(trainingObject, false);
-      _instance_object_list = mSTR.MyInstanceObject.ObjectList;
+      _instance_object_list = personInfoObject.MyInstanceObject.ObjectList;
       _instance_object_list.Add(trainingInstance);
 
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
 
-      ExamplesUtility.SanityTest("Example 1_5", mSTR, mINST);
-      if (display_output == false) return (mSTR);
+      ExamplesUtility.SanityTest("Example 1_5", personInfoObject, personInfoInstance);
+      if (display_output == false) return (personInfoObject);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -294,7 +294,7 @@ namespace JsonExamples {
     private JsonSchemaObject Example_1_6(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = Example_1_5(false);
+      JsonSchemaObject personInfoObject = Example_1_5(false);
 
       // Nested object: its four child schemas are added to addressObject, not to the top-level
       // schema.
@@ -318,7 +318,7 @@ namespace JsonExamples {
       addressObject.AddObject(cityObject);
       addressObject.AddObject(stateObject);
 
-      mSTR.AddObject(addressObject);
+      personInfoObject.AddObject(addressObject);
 
       // Child instances must be built from the child schema objects added to addressObject above.
       JsonInstanceObject houseNumberInstance = new JsonInstanceObject(houseNumberObject, 345);
@@ -339,17 +339,17 @@ namespace JsonExamples {
 
       // The nested address instance joins the top-level list as a single entry, beside the flat
       // fields from earlier examples.
-      _instance_object_list = mSTR.MyInstanceObject.ObjectList;
+      _instance_object_list = personInfoObject.MyInstanceObject.ObjectList;
       _instance_object_list.Add(addressInstance);
 
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
 
-      ExamplesUtility.SanityTest("Example 1_6", mSTR, mINST);
-      if (display_output == false) return (mSTR);
+      ExamplesUtility.SanityTest("Example 1_6", personInfoObject, personInfoInstance);
+      if (display_output == false) return (personInfoObject);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -364,7 +364,7 @@ namespace JsonExamples {
     private JsonSchemaObject Example_1_7(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = Example_1_6(false);
+      JsonSchemaObject personInfoObject = Example_1_6(false);
 
       JsonSchemaObject modelObject = new JsonSchemaObject("numberType",
                           JSON_TYPE.STRING);
@@ -386,7 +386,7 @@ namespace JsonExamples {
                       1, 3, true, false, "Phone Numbers of Applicant");
       phoneNumbersArray.AddObject(telephoneObject);
 
-      mSTR.AddObject(phoneNumbersArray);
+      personInfoObject.AddObject(phoneNumbersArray);
 
       JsonInstanceObject modelInstance = new JsonInstanceObject(modelObject, "Home");
       JsonInstanceObject numberInstance = new JsonInstanceObject(numberObject, "07843487433");
@@ -414,17 +414,17 @@ namespace JsonExamples {
       JsonInstanceObject phoneNumberArrayInstance1 = new JsonInstanceObject(phoneNumbersArray,
                                                     _instance_object_list);
 
-      _instance_object_list = mSTR.MyInstanceObject.ObjectList;
+      _instance_object_list = personInfoObject.MyInstanceObject.ObjectList;
       _instance_object_list.Add(phoneNumberArrayInstance1);
 
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
 
-      ExamplesUtility.SanityTest("Example 1_7", mSTR, mINST);
-      if (display_output == false) return (mSTR);
+      ExamplesUtility.SanityTest("Example 1_7", personInfoObject, personInfoInstance);
+      if (display_output == false) return (personInfoObject);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -585,27 +585,27 @@ namespace JsonExamples {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
       // This builds on the full chain up to the phone array.
-      JsonSchemaObject mSTR = Example_1_7(false);
+      JsonSchemaObject personInfoObject = Example_1_7(false);
 
       JsonSchemaObject spouseObject =
         new JsonSchemaObject("spouse", JSON_TYPE.NULL, "To be used in the future");
 
-      mSTR.AddObject(spouseObject);
+      personInfoObject.AddObject(spouseObject);
 
       // A NULL-type instance has no value, so only the schema is passed.
       JsonInstanceObject spouseInstance = new JsonInstanceObject(spouseObject);
-      _instance_object_list = mSTR.MyInstanceObject.ObjectList;
+      _instance_object_list = personInfoObject.MyInstanceObject.ObjectList;
       _instance_object_list.Add(spouseInstance);
 
-      JsonInstanceObject mINST = new JsonInstanceObject(mSTR,
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
                                                     _instance_object_list);
 
-      ExamplesUtility.SanityTest("Example 1_10", mSTR, mINST);
+      ExamplesUtility.SanityTest("Example 1_10", personInfoObject, personInfoInstance);
 
       // Serialization runs even when display_output is false, so the self-test also covers the
       // NULL type.
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINST);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
       _example_description = "Demonstrates The following:";
       _example_description += Environment.NewLine;
@@ -624,40 +624,41 @@ namespace JsonExamples {
     private void Example_1_11(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = Example_1_7(false);
+      JsonSchemaObject personInfoObject = Example_1_7(false);
 
-      JsonInstanceObject mINSTANT = new JsonInstanceObject(mSTR,
-                                        mSTR.MyInstanceObject.ObjectList);
-      ExamplesUtility.SanityTest("Example_1_11", mSTR, mINSTANT);
+      JsonInstanceObject personInfoInstance = new JsonInstanceObject(personInfoObject,
+                                        personInfoObject.MyInstanceObject.ObjectList);
+      ExamplesUtility.SanityTest("Example_1_11", personInfoObject, personInfoInstance);
 
-      _schema_string = _json_schema_engine.Serialize(mSTR);
-      _instance_string = _json_instance_engine.Serialize(mINSTANT);
+      _schema_string = _json_schema_engine.Serialize(personInfoObject);
+      _instance_string = _json_instance_engine.Serialize(personInfoInstance);
 
-      JsonSchemaObject mSTR1 =  _json_schema_engine.Deserialize(_schema_string);
-      // The instance is deserialized against the original mSTR, not against the rebuilt mSTR1.
-      JsonInstanceObject mINST = _json_instance_engine.Deserialize(mSTR, _instance_string);
+      JsonSchemaObject deserializedObject =  _json_schema_engine.Deserialize(_schema_string);
+      // The instance is deserialized against the original personInfoObject, not against the
+      // rebuilt deserializedObject.
+      JsonInstanceObject deserializedInstance = _json_instance_engine.Deserialize(personInfoObject, _instance_string);
       if (display_output == false) return;
 
 
       Console.WriteLine();
       Console.WriteLine();
       // This compares the original schema with the one rebuilt from its JSON.
-      Console.WriteLine("Is Serialized and Deserialized Schema Objects Equal? {0}", mSTR.Equals(mSTR1));
+      Console.WriteLine("Is Serialized and Deserialized Schema Objects Equal? {0}", personInfoObject.Equals(deserializedObject));
       Console.WriteLine();
       Console.WriteLine("^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^");
       Console.WriteLine();
 
-      Console.WriteLine("Is Serialized and Deserialized Instance Objects Equal? {0}", mINST.Equals(mINSTANT));
+      Console.WriteLine("Is Serialized and Deserialized Instance Objects Equal? {0}", deserializedInstance.Equals(personInfoInstance));
       Console.WriteLine();
       Console.WriteLine();
     }
     private void Example_1_12(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject mSTR = Example_1_7(false);
-      JsonInstanceObject instObject = mSTR.MyInstanceObject;
+      JsonSchemaObject personInfoObject = Example_1_7(false);
+      JsonInstanceObject instObject = personInfoObject.MyInstanceObject;
       // "gender" was added in Example_1_3, so it is only found because the chain runs through 1_7.
-      JsonSchemaObject genderSchemaObject = JsonSchemaObject.FindSchemaObjectByName("gender", mSTR);
+      JsonSchemaObject genderSchemaObject = JsonSchemaObject.FindSchemaObjectByName("gender", personInfoObject);
 
       if (display_output == false) return;
 
