@@ -741,17 +741,15 @@ namespace JsonExamples {
       defaultValueExample.AddObject(jsonString);
 
       JsonSchemaObject jsonInteger = new JsonSchemaObject("jsonInteger", JSON_TYPE.INTEGER, string.Empty, false);
-      // The cast to object picks the general overload instead of the string one, for integer,
-      // number and boolean values.
-      jsonInteger.SetDefaultValue((object)1);
+      jsonInteger.SetDefaultValue(1);
       defaultValueExample.AddObject(jsonInteger);
 
       JsonSchemaObject jsonNumber = new JsonSchemaObject("jsonNumber", JSON_TYPE.NUMBER, string.Empty, false);
-      jsonNumber.SetDefaultValue((object)2.8);
+      jsonNumber.SetDefaultValue(2.8);
       defaultValueExample.AddObject(jsonNumber);
 
       JsonSchemaObject jsonBoolean = new JsonSchemaObject("jsonBoolean", JSON_TYPE.BOOLEAN, string.Empty, false);
-      jsonBoolean.SetDefaultValue((object)false);
+      jsonBoolean.SetDefaultValue(false);
       defaultValueExample.AddObject(jsonBoolean);
 
       JsonSchemaObject jsonNull = new JsonSchemaObject("jsonNull", JSON_TYPE.NULL, string.Empty, false);
@@ -811,9 +809,9 @@ namespace JsonExamples {
       bool pass = true;
 
 
-      // The upper bound 15 covers examples 1 to 14. A new example needs this bound raised as well
-      // as a new case.
-      for (int i = 1; i < 15; i++) {
+      // The bound _max_menu_items - 1 is the self-test's own item, so the loop covers examples 1 to
+      // 14. A new example needs a new case here as well.
+      for (int i = 1; i < _max_menu_items - 1; i++) {
         try {
           // pass is reset for each example, so one failure does not mark the ones after it.
           pass = true;
