@@ -15,7 +15,7 @@ namespace JsonEngine
         private AttributeObject _attribute_holder_object = null;
         private int _schema_size_byte_limit = -1;
         
-        public JsonSchemaEngine(int schema_size_byte_limit = (int)-1)
+        public JsonSchemaEngine(int schema_size_byte_limit = -1)
         {
             _schema_size_byte_limit = schema_size_byte_limit;
         }

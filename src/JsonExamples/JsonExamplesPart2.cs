@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using JsonEngine;
 
@@ -13,7 +12,7 @@ namespace JsonExamples
     public class JsonExamplesPart2
     {
         /// <summary> Menu Items </summary>
-        const int _max_menu_items = (int)20;
+        const int _max_menu_items = 20;
 
         /// <summary> JSON engines </summary>
         private JsonSchemaEngine _json_schema_engine = null;
@@ -31,8 +30,8 @@ namespace JsonExamples
         /// <summary> This is the Default Constructor </summary>
         public JsonExamplesPart2 ()
         {
-            _json_schema_engine = new JsonSchemaEngine((int)-1);
-            _json_instance_engine = new JsonInstanceEngine((int)-1);
+            _json_schema_engine = new JsonSchemaEngine(-1);
+            _json_instance_engine = new JsonInstanceEngine(-1);
         }
 
 
@@ -43,17 +42,17 @@ namespace JsonExamples
         ///--------------------------------------------------------------------------------------------
         public void DoExample2Menu()
         {
-            int _user_input = (int)0;
+            int _user_input = 0;
             bool _convert_number = false;
             
             // The loop ends only when the parsed choice equals the exit number, which is
             // _max_menu_items (20). Any other value, including one that failed to parse, redraws
             // the menu.
-            while (_user_input != (int)_max_menu_items)
+            while (_user_input != _max_menu_items)
             {
                 Console.Clear();
                 ExamplesUtility.DrawTitle("Examples Part 2");
-                DrawExample2Menu((int)_max_menu_items);
+                DrawExample2Menu(_max_menu_items);
 
                 // When parsing fails, TryParse sets _user_input to 0. That keeps the loop running,
                 // and the else branch below reports the error.
@@ -64,34 +63,34 @@ namespace JsonExamples
                     // the switch in SanityTest. Case 19 is the self-check. If items are added or
                     // removed, _max_menu_items has to move too, because it is both the exit choice
                     // and the upper bound of the SanityTest loop.
-                    switch ((int)_user_input)
+                    switch (_user_input)
                     {
-                        case (int)1: Example_2_1(); break;
-                        case (int)2: Example_2_2(); break;
-                        case (int)3: Example_2_3(); break;
-                        case (int)4: Example_2_4(); break;
-                        case (int)5: Example_2_5(); break;
-                        case (int)6: Example_2_6(); break;
-                        case (int)7: Example_2_7(); break;
-                        case (int)8: Example_2_8(); break;
-                        case (int)9: Example_2_9(); break;
-                        case (int)10: Example_2_10(); break;
-                        case (int)11: Example_2_11(); break;
-                        case (int)12: Example_2_12(); break;
-                        case (int)13: Example_2_13(); break;
-                        case (int)14: Example_2_14(); break;
-                        case (int)15: Example_2_15(); break;
-                        case (int)16: Example_2_16(); break;
-                        case (int)17: Example_2_17(); break;
-                        case (int)18: Example_2_18(); break;
-                        case (int)19: SanityTest(); break;
+                        case 1: Example_2_1(); break;
+                        case 2: Example_2_2(); break;
+                        case 3: Example_2_3(); break;
+                        case 4: Example_2_4(); break;
+                        case 5: Example_2_5(); break;
+                        case 6: Example_2_6(); break;
+                        case 7: Example_2_7(); break;
+                        case 8: Example_2_8(); break;
+                        case 9: Example_2_9(); break;
+                        case 10: Example_2_10(); break;
+                        case 11: Example_2_11(); break;
+                        case 12: Example_2_12(); break;
+                        case 13: Example_2_13(); break;
+                        case 14: Example_2_14(); break;
+                        case 15: Example_2_15(); break;
+                        case 16: Example_2_16(); break;
+                        case 17: Example_2_17(); break;
+                        case 18: Example_2_18(); break;
+                        case 19: SanityTest(); break;
 
                         default:
                             {
                                 // The exit number also reaches default, but it must not print an
                                 // error. Numbers outside 1 to 20, such as 0 or negative values, do
                                 // get the error message.
-                                if ((int)_user_input != (int)_max_menu_items)
+                                if (_user_input != _max_menu_items)
                                 {
                                     ExamplesUtility.ErrorMessage();
                                 }
@@ -107,9 +106,9 @@ namespace JsonExamples
                 // Choices below the exit number get the "back to menu" prompt, and the exit number
                 // gets the exit prompt. A number above 20 prints no prompt, but the loop still
                 // pauses on ReadKey below.
-                if ((int)_user_input < (int)_max_menu_items)
+                if (_user_input < _max_menu_items)
                     Console.WriteLine("Press the Enter/Return Key for Menu");
-                else if ((int)_user_input == (int)_max_menu_items)
+                else if (_user_input == _max_menu_items)
                     Console.WriteLine("Press the Enter/Return Key to Exit");
 
                 // pause before redisplaying (if no key hit buffer any key hits )
@@ -176,18 +175,15 @@ namespace JsonExamples
 
             // create schema of numbers
             JsonSchemaObject _json_schema_object = new JsonSchemaObject(JSON_VERSION.V4, "refExamples", "REF Demo Schema", "ExampleID-021", true);
-            // The fifth numeric argument is _max_menu_items (20), so changing the menu size also
-            // changes this schema value. The same holds for every schema in this file built with
-            // (double)_max_menu_items.
-            JsonSchemaObject _integer_schema_object = new JsonSchemaObject("integerOne", JSON_TYPE.INTEGER, 200D, 500D, (double)_max_menu_items, string.Empty, true);
+            JsonSchemaObject _integer_schema_object = new JsonSchemaObject("integerOne", JSON_TYPE.INTEGER, 200D, 500D, 20D, string.Empty, true);
             // Both bounds are marked exclusive on each of the three integer schemas. Each schema
             // is configured separately because they are distinct objects.
             _integer_schema_object.ExclusiveMinimum = true;
             _integer_schema_object.ExclusiveMaximum = true;
-            JsonSchemaObject _integer_schema_object_b = new JsonSchemaObject("integerTwo", JSON_TYPE.INTEGER, 200D, 500D, (double)_max_menu_items, string.Empty, true);
+            JsonSchemaObject _integer_schema_object_b = new JsonSchemaObject("integerTwo", JSON_TYPE.INTEGER, 200D, 500D, 20D, string.Empty, true);
             _integer_schema_object_b.ExclusiveMinimum = true;
             _integer_schema_object_b.ExclusiveMaximum = true;
-            JsonSchemaObject _integer_schema_object_c = new JsonSchemaObject("integerThree", JSON_TYPE.INTEGER, 200D, 500D, (double)_max_menu_items, string.Empty, true);
+            JsonSchemaObject _integer_schema_object_c = new JsonSchemaObject("integerThree", JSON_TYPE.INTEGER, 200D, 500D, 20D, string.Empty, true);
             _integer_schema_object_c.ExclusiveMinimum = true;
             _integer_schema_object_c.ExclusiveMaximum = true;
             _json_schema_object.AddObjects(new List<JsonSchemaObject>() { _integer_schema_object, _integer_schema_object_b, _integer_schema_object_c });
@@ -226,7 +222,7 @@ namespace JsonExamples
 
             // create schema of numbers
             JsonSchemaObject _json_schema_object = new JsonSchemaObject(JSON_VERSION.V4, "refExamples", "REF Demo Schema", "ExampleID-022", true);
-            JsonSchemaObject _integer_schema_object = new JsonSchemaObject("integerOne", JSON_TYPE.INTEGER, 200D, 500D, (double)_max_menu_items, string.Empty, true);
+            JsonSchemaObject _integer_schema_object = new JsonSchemaObject("integerOne", JSON_TYPE.INTEGER, 200D, 500D, 20D, string.Empty, true);
             _integer_schema_object.ExclusiveMinimum = true;
             _integer_schema_object.ExclusiveMaximum = true;
             // The ID must be set before the two pointer schemas are built, because they read
@@ -274,7 +270,7 @@ namespace JsonExamples
 
             // create schema of numbers
             JsonSchemaObject _json_schema_object = new JsonSchemaObject(JSON_VERSION.V4, "refExamples", "REF Demo Schema", "ExampleID-023", true);
-            JsonSchemaObject _integer_schema_object = new JsonSchemaObject("integerDef", JSON_TYPE.INTEGER, 200D, 500D, (double)_max_menu_items, string.Empty, true);
+            JsonSchemaObject _integer_schema_object = new JsonSchemaObject("integerDef", JSON_TYPE.INTEGER, 200D, 500D, 20D, string.Empty, true);
             _integer_schema_object.ExclusiveMinimum = true;
             _integer_schema_object.ExclusiveMaximum = true;
             // The integer schema is placed under the root's definitions and is not added as a
@@ -330,7 +326,7 @@ namespace JsonExamples
             // create schema of numbers
             string _external_object_id = "integer_id_024";
             string _external_url = "http://x.y.z/rootschema.json#";
-            JsonSchemaObject _json_schema_object_4 = new JsonSchemaObject("integerExternal", JSON_TYPE.INTEGER, 200D, 500D, (double)_max_menu_items, string.Empty, false);
+            JsonSchemaObject _json_schema_object_4 = new JsonSchemaObject("integerExternal", JSON_TYPE.INTEGER, 200D, 500D, 20D, string.Empty, false);
             _json_schema_object_4.ExclusiveMinimum = true;
             _json_schema_object_4.ExclusiveMaximum = true;
             _json_schema_object_4.ObjectID = _external_object_id;
@@ -365,7 +361,7 @@ namespace JsonExamples
                 Console.WriteLine(ExamplesUtility.DisplayExampleData("Example 2_4", _example_description, _schema_string, string.Empty));
 
                 // add external block so we can deserialize; a new engine each time, as an ID registers only once
-                _json_schema_engine = new JsonSchemaEngine((int)-1);
+                _json_schema_engine = new JsonSchemaEngine(-1);
                 _json_schema_engine.AddSchemaRef(_external_root);
 
                 // do expanded schema
@@ -408,7 +404,7 @@ namespace JsonExamples
             // so no two items repeat.
             for (int _index = 0; _index < _items_count; _index++)
             {
-                _instance_object_list.Add(new JsonInstanceObject(_integer_schema_object, (Int64)(_index + 1)));
+                _instance_object_list.Add(new JsonInstanceObject(_integer_schema_object, _index + 1));
             }
             JsonInstanceObject _array_object = new JsonInstanceObject(_array_schema_object, _instance_object_list);
             // The same list is reused. After the array object is built, the list is emptied and
@@ -457,11 +453,11 @@ namespace JsonExamples
             // street type
             JsonSchemaObject _string_schema_object_1 = new JsonSchemaObject("streetType", JSON_TYPE.STRING, string.Empty, true);
             // The second argument, -1, is passed to every AddEnumList call in this file.
-            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, (int)-1);
+            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, -1);
 
             // direction
             JsonSchemaObject _string_schema_object_2 = new JsonSchemaObject("direction", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, (int)-1);
+            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, -1);
 
             // create array of objects
             JsonSchemaObject _array_schema_object = new JsonSchemaObject("arrayObject", null, null, true, true, string.Empty, true);
@@ -480,7 +476,7 @@ namespace JsonExamples
 
             // create instance
             _instance_object_list = new List<JsonInstanceObject>();
-            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, (Int64)1600));
+            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, 1600));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object, "Pennsylvania"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_1, "Avenue"));
             // "Avenue" and "NW" are drawn from the enum lists above.
@@ -527,11 +523,11 @@ namespace JsonExamples
 
             // street type
             JsonSchemaObject _string_schema_object_1 = new JsonSchemaObject("streetType", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, (int)-1);
+            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, -1);
 
             // direction
             JsonSchemaObject _string_schema_object_2 = new JsonSchemaObject("direction", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, (int)-1);
+            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, -1);
 
             // state
             JsonSchemaObject _string_schema_object_3 = new JsonSchemaObject("state", JSON_TYPE.STRING, string.Empty, true);
@@ -551,7 +547,7 @@ namespace JsonExamples
 
             // create instance
             _instance_object_list = new List<JsonInstanceObject>();
-            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, (Int64)1600));
+            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, 1600));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object, "Pennsylvania"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_1, "Avenue"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_2, "NW"));
@@ -600,11 +596,11 @@ namespace JsonExamples
 
             // street type
             JsonSchemaObject _string_schema_object_1 = new JsonSchemaObject("streetType", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, (int)-1);
+            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, -1);
 
             // direction
             JsonSchemaObject _string_schema_object_2 = new JsonSchemaObject("direction", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, (int)-1);
+            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, -1);
 
             // state
             JsonSchemaObject _string_schema_object_3 = new JsonSchemaObject("state", JSON_TYPE.STRING, string.Empty, true);
@@ -624,7 +620,7 @@ namespace JsonExamples
 
             // create instance
             _instance_object_list = new List<JsonInstanceObject>();
-            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, (Int64)1600));
+            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, 1600));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object, "Pennsylvania"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_1, "Avenue"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_2, "NW"));
@@ -671,11 +667,11 @@ namespace JsonExamples
 
             // object 3
             JsonSchemaObject _string_schema_object_1 = new JsonSchemaObject("streetType", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, (int)-1);
+            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, -1);
 
             // object 4
             JsonSchemaObject _string_schema_object_2 = new JsonSchemaObject("direction", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, (int)-1);
+            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, -1);
 
             // object 5
             JsonSchemaObject _string_schema_object_3 = new JsonSchemaObject("state", JSON_TYPE.STRING, string.Empty, true);
@@ -695,7 +691,7 @@ namespace JsonExamples
 
             // create instance
             _instance_object_list = new List<JsonInstanceObject>();
-            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, (Int64)1600));
+            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, 1600));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object, "Pennsylvania"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_1, "Avenue"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_2, "NW"));
@@ -742,11 +738,11 @@ namespace JsonExamples
 
             // object 3
             JsonSchemaObject _string_schema_object_1 = new JsonSchemaObject("streetType", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, (int)-1);
+            _string_schema_object_1.AddEnumList(new List<string>() { "Street", "Avenue", "Boulevard" }, -1);
 
             // object 4
             JsonSchemaObject _string_schema_object_2 = new JsonSchemaObject("direction", JSON_TYPE.STRING, string.Empty, true);
-            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, (int)-1);
+            _string_schema_object_2.AddEnumList(new List<string>() { "NW", "NE", "SW", "SE" }, -1);
 
             // object 5
             JsonSchemaObject _string_schema_object_3 = new JsonSchemaObject("state", JSON_TYPE.STRING, string.Empty, true);
@@ -767,7 +763,7 @@ namespace JsonExamples
 
             // create instance
             _instance_object_list = new List<JsonInstanceObject>();
-            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, (Int64)1600));
+            _instance_object_list.Add(new JsonInstanceObject(_int_schema_object, 1600));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object, "Pennsylvania"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_1, "Avenue"));
             _instance_object_list.Add(new JsonInstanceObject(_string_schema_object_2, "NW"));
@@ -913,7 +909,7 @@ namespace JsonExamples
             List<JsonInstanceObject> _instance_object_list = new List<JsonInstanceObject>();
             JsonInstanceObject _instance_object = new JsonInstanceObject(_billing_name_object, "Donkey Hotey");
             // A whole number held as Int64 is supplied for the NUMBER-typed creditCard schema.
-            JsonInstanceObject _instance_object2 = new JsonInstanceObject(_credit_card_object, (Int64)234555554444);
+            JsonInstanceObject _instance_object2 = new JsonInstanceObject(_credit_card_object, 234555554444);
             JsonInstanceObject _instance_object3 = new JsonInstanceObject(_billing_address_object, "No. 2 North West Street");
 
             // All three dependent properties are present, so each dependency listed above is met
@@ -959,7 +955,7 @@ namespace JsonExamples
             _instance_string = string.Empty;
 
             // string schema
-            JsonSchemaObject _string_schema = new JsonSchemaObject(string.Empty, (Int64)1, (Int64)255,
+            JsonSchemaObject _string_schema = new JsonSchemaObject(string.Empty, 1, 255,
                 string.Empty, string.Empty, false);
 
             // number schema
@@ -991,11 +987,11 @@ namespace JsonExamples
             // instance list of objects to parent
             JsonInstanceObject _string_object = new JsonInstanceObject(new JsonSchemaObject("S_24", JSON_TYPE.STRING, string.Empty, false), "Donkey Hotey");
             // The value 60 falls between the 1 and 80 passed to the number pattern schema.
-            JsonInstanceObject _number_object = new JsonInstanceObject(new JsonSchemaObject("N_25", JSON_TYPE.NUMBER, string.Empty, false), (Int64)60);
-            JsonInstanceObject _boolean_object = new JsonInstanceObject(new JsonSchemaObject("B_35", JSON_TYPE.BOOLEAN, string.Empty, false), (bool)true);
+            JsonInstanceObject _number_object = new JsonInstanceObject(new JsonSchemaObject("N_25", JSON_TYPE.NUMBER, string.Empty, false), 60);
+            JsonInstanceObject _boolean_object = new JsonInstanceObject(new JsonSchemaObject("B_35", JSON_TYPE.BOOLEAN, string.Empty, false), true);
             // The null property is built without a value argument.
             JsonInstanceObject _null_object = new JsonInstanceObject(new JsonSchemaObject("@_35", JSON_TYPE.NULL, string.Empty, false));
-            JsonInstanceObject _int64_object = new JsonInstanceObject(new JsonSchemaObject("I_35", JSON_TYPE.INTEGER, string.Empty, false), (Int64)125);
+            JsonInstanceObject _int64_object = new JsonInstanceObject(new JsonSchemaObject("I_35", JSON_TYPE.INTEGER, string.Empty, false), 125);
 
             // create object of objects
             JsonInstanceObject _json_instance_object = null;
@@ -1052,7 +1048,7 @@ namespace JsonExamples
 
             // instance list
             JsonInstanceObject _string_object = new JsonInstanceObject(_string_schema, "Donkey Hotey");
-            JsonInstanceObject _integer_object = new JsonInstanceObject(_int64_schema, (Int64)60);
+            JsonInstanceObject _integer_object = new JsonInstanceObject(_int64_schema, 60);
 
             // create object of objects
             JsonInstanceObject _object_object = new JsonInstanceObject(new JsonSchemaObject("O_35", JSON_TYPE.OBJECT, string.Empty, false),
@@ -1116,7 +1112,7 @@ namespace JsonExamples
             // This adds ten integers, 1 to 10. Unlike Example_2_5, the values are not limited in
             // count.
             for (int _index = 0; _index < 10; _index++)
-                _instance_object_list.Add(new JsonInstanceObject(_int64_schema, (Int64)(_index + 1)));
+                _instance_object_list.Add(new JsonInstanceObject(_int64_schema, _index + 1));
 
             // create object of objects
             JsonInstanceObject _array_object = new JsonInstanceObject(new JsonSchemaObject("A_35", JSON_TYPE.ARRAY, string.Empty, false), _instance_object_list);
@@ -1176,7 +1172,7 @@ namespace JsonExamples
 
             // instance list
             JsonInstanceObject _string_object = new JsonInstanceObject(_string_schema, "Donkey Hotey");
-            JsonInstanceObject _int64_object = new JsonInstanceObject(_int64_schema_object, (Int64)60);
+            JsonInstanceObject _int64_object = new JsonInstanceObject(_int64_schema_object, 60);
 
             // create object of objects
             JsonInstanceObject _array_object = new JsonInstanceObject(new JsonSchemaObject("T_35", JSON_TYPE.ARRAY, string.Empty, false),
@@ -1247,7 +1243,7 @@ namespace JsonExamples
             // The instance's schema is a new boolean schema reusing the one-of name "anonObject".
             // The value true corresponds to the boolean alternative.
             _instance = new JsonInstanceObject(new JsonSchemaObject("anonObject", JSON_TYPE.BOOLEAN, string.Empty, false),
-                (bool)true);
+                true);
 
             // create instance of root
             JsonInstanceObject _json_instance_object = new JsonInstanceObject(_json_schema_object, new List<JsonInstanceObject>() { _instance });
@@ -1314,7 +1310,7 @@ namespace JsonExamples
             JsonInstanceObject _instance = null;
             JsonInstanceObject _instance2 = null;
             _instance = new JsonInstanceObject(_string_schema_object, "String 50");
-            _instance2 = new JsonInstanceObject(_int_schema_object, (Int64)50);
+            _instance2 = new JsonInstanceObject(_int_schema_object, 50);
 
             // The one-of instance wraps a string and an integer value, "String 50" and 50.
             JsonInstanceObject _instance_object = new JsonInstanceObject(_oneof_schema_object, new List<JsonInstanceObject>() { _instance, _instance2 });
@@ -1351,7 +1347,7 @@ namespace JsonExamples
         ///--------------------------------------------------------------------------------------------
         private void SanityTest()
         {
-            bool _result = (bool)true;
+            bool _result = true;
 
             // The loop runs _index from 1 to 18, because the bound is _max_menu_items - 1 = 19,
             // exclusive. That skips 19 (the self-check itself, which would otherwise call itself)
@@ -1362,7 +1358,7 @@ namespace JsonExamples
                 {
                     // The result is reset at the start of every pass. Without this, one failure
                     // would mark every later example as failed too.
-                    _result = (bool)true;
+                    _result = true;
 
                     switch (_index)
                     {
@@ -1394,7 +1390,7 @@ namespace JsonExamples
                     // Any exception thrown while building, serializing or checking an example
                     // counts as a failure. Nothing returned by ExamplesUtility.SanityTest is
                     // inspected here, so a failure shows up only if it throws.
-                    _result = (bool)false;
+                    _result = false;
                 }
                 finally
                 {
