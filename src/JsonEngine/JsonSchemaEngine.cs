@@ -1194,13 +1194,13 @@ namespace JsonEngine
                     long? min_items = null;
                     long? max_items =  null;
                     if (!long.TryParse(value1, out ln_value))
-                        min_items = null;
-                    else
-                        min_items = ln_value;
-                    if (!long.TryParse(value, out ln_value))
                         max_items = null;
                     else
                         max_items = ln_value;
+                    if (!long.TryParse(value, out ln_value))
+                        min_items = null;
+                    else
+                        min_items = ln_value;
                     bool unique = false;
                     if (AttributeObject.IsAttributeExist("uniqueItems", attribute_object.ObjectList))
                         unique = JsonUtility.GetBooleanObject(AttributeObject.GetAttributeValue("uniqueItems", attribute_object.ObjectList));
@@ -1235,20 +1235,20 @@ namespace JsonEngine
                             JsonSchemaObject additional_item_obj = null;
                             if (additional_item_list != null && additional_item_list.Count > 0)
                                 additional_item_obj = additional_item_list[0];
-                            json_schema_object = new JsonSchemaObject(object_name, max_items, 
-                                                        min_items, unique, additional_item_obj, description);
+                            json_schema_object = new JsonSchemaObject(object_name, min_items, 
+                                                        max_items, unique, additional_item_obj, description);
                         }
                         // If additional items bool is set.
                         else if (!string.IsNullOrEmpty(additional_items_attrib.Value))
                         {
                             bool additional_items_flag = JsonUtility.GetBooleanObject(additional_items_attrib.Value);
-                            json_schema_object = new JsonSchemaObject(object_name, max_items, 
-                                                        min_items, unique, additional_items_flag, description);
+                            json_schema_object = new JsonSchemaObject(object_name, min_items, 
+                                                        max_items, unique, additional_items_flag, description);
                         }
                     }
                     else
-                        json_schema_object = new JsonSchemaObject(object_name, max_items, 
-                                                        min_items, unique, true, description);
+                        json_schema_object = new JsonSchemaObject(object_name, min_items, 
+                                                        max_items, unique, true, description);
 
                     if (json_schema_object == null)
                         return null;

@@ -1611,13 +1611,13 @@ namespace JsonEngine
                 // Argument errors from the checks above pass through unchanged.
                 throw;
             }
-            catch (Exception esdv)
+            catch (Exception exception)
             {
                 // Any other failure, such as a serialize or parse error, is turned into an
                 // ArgumentException that includes the original exception text.
                 throw new ArgumentException("SetDefaultValue: Unable to set the default value for the JSON " 
                     + ObjectType + " type  \nExcetion String: "
-                    + esdv.ToString());
+                    + exception.ToString());
             }
         }
         #endregion Public Methods
