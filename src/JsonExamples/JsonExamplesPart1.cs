@@ -518,9 +518,8 @@ namespace JsonExamples {
     private JsonSchemaObject Example_1_9(bool display_output = true) {
       _schema_string = string.Empty;
       _instance_string = string.Empty;
-      JsonSchemaObject jsonArray = null;
       // This array is created without item-count limits. Its only item schema is objectInteger.
-      jsonArray = new JsonSchemaObject(string.Empty, null, null, true, false);
+      JsonSchemaObject jsonArray = new JsonSchemaObject(string.Empty, null, null, true, false);
 
       JsonSchemaObject jsonObject = new JsonSchemaObject("objectInteger",
                                                         JSON_TYPE.INTEGER, null, null, null,

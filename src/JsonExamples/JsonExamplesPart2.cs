@@ -994,10 +994,9 @@ namespace JsonExamples
             JsonInstanceObject _int64_object = new JsonInstanceObject(new JsonSchemaObject("I_35", JSON_TYPE.INTEGER, string.Empty, false), 125);
 
             // create object of objects
-            JsonInstanceObject _json_instance_object = null;
             // The list order (number first) differs from the order in which the patterns were
             // added.
-            _json_instance_object = new JsonInstanceObject(_json_schema_object,
+            JsonInstanceObject _json_instance_object = new JsonInstanceObject(_json_schema_object,
                 new List<JsonInstanceObject>() { _number_object, _string_object, _boolean_object, _null_object, _int64_object });
 
             // serialize
@@ -1061,8 +1060,7 @@ namespace JsonExamples
                 new List<JsonInstanceObject>() { _integer_object, _string_object });
            
             // root json object
-            JsonInstanceObject _json_instance_object = null;
-            _json_instance_object = new JsonInstanceObject(_json_schema_object,
+            JsonInstanceObject _json_instance_object = new JsonInstanceObject(_json_schema_object,
                 new List<JsonInstanceObject>() { _object_object, _object_object2, _object_object3 });
 
             // serialize
@@ -1119,8 +1117,7 @@ namespace JsonExamples
             JsonInstanceObject _array_object2 = new JsonInstanceObject(new JsonSchemaObject("A_66", JSON_TYPE.ARRAY, string.Empty, false), _instance_object_list);
 
             // root json object
-            JsonInstanceObject _json_instance_object = null;
-            _json_instance_object = new JsonInstanceObject(_json_schema_object,
+            JsonInstanceObject _json_instance_object = new JsonInstanceObject(_json_schema_object,
                 new List<JsonInstanceObject>() { _array_object, _array_object2 });
 
             // serialize
@@ -1185,8 +1182,7 @@ namespace JsonExamples
                 new List<JsonInstanceObject>() { _int64_object, _string_object });
 
             // root json object
-            JsonInstanceObject _json_instance_object = null;
-            _json_instance_object = new JsonInstanceObject(_json_schema_object,
+            JsonInstanceObject _json_instance_object = new JsonInstanceObject(_json_schema_object,
                 new List<JsonInstanceObject>() { _array_object, _array_object2, _array_object3 });
 
             // serialize
@@ -1239,10 +1235,9 @@ namespace JsonExamples
             _schema_string = _json_schema_engine.Serialize(_json_schema_object);
 
             // create instance of matching schema object
-            JsonInstanceObject _instance = null;
             // The instance's schema is a new boolean schema reusing the one-of name "anonObject".
             // The value true corresponds to the boolean alternative.
-            _instance = new JsonInstanceObject(new JsonSchemaObject("anonObject", JSON_TYPE.BOOLEAN, string.Empty, false),
+            JsonInstanceObject _instance = new JsonInstanceObject(new JsonSchemaObject("anonObject", JSON_TYPE.BOOLEAN, string.Empty, false),
                 true);
 
             // create instance of root
@@ -1307,10 +1302,8 @@ namespace JsonExamples
             _schema_string = _json_schema_engine.Serialize(_json_schema_object);
 
             // create instance of matching schema object
-            JsonInstanceObject _instance = null;
-            JsonInstanceObject _instance2 = null;
-            _instance = new JsonInstanceObject(_string_schema_object, "String 50");
-            _instance2 = new JsonInstanceObject(_int_schema_object, 50);
+            JsonInstanceObject _instance = new JsonInstanceObject(_string_schema_object, "String 50");
+            JsonInstanceObject _instance2 = new JsonInstanceObject(_int_schema_object, 50);
 
             // The one-of instance wraps a string and an integer value, "String 50" and 50.
             JsonInstanceObject _instance_object = new JsonInstanceObject(_oneof_schema_object, new List<JsonInstanceObject>() { _instance, _instance2 });

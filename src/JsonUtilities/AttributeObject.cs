@@ -97,9 +97,7 @@ namespace JsonUtilities
 
         public static AttributeObject GetAttributeObject(String str_data, int start_index, int length)
         {
-            AttributeObject attr = SplitAttributeObject(GetAttributeString(str_data, start_index, length));
-            if (attr == null) return null;
-            return attr;
+            return SplitAttributeObject(GetAttributeString(str_data, start_index, length));
         }
 
         public static AttributeObject SplitAttributeObject(String attribute_string)
