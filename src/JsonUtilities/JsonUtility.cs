@@ -701,7 +701,7 @@ namespace JsonUtilities
         }// end of GuessInnerArrayItemSchema
 
         // Escape tokens in a string so that it is not mistaken for a token
-        public static string DoTokenEscapeX(string text_string, bool is_schema)
+        public static string DoTokenEscapeOld(string text_string, bool is_schema)
         {
             if (String.IsNullOrEmpty(text_string)) return text_string;
 
@@ -743,7 +743,7 @@ namespace JsonUtilities
                     new_str = new_str.Replace(JsonUtility.TOKEN_COMMA.ToString(), "\\\\" + JsonUtility.TOKEN_COMMA.ToString());
 
             return new_str;
-        }// end of DoTokenEscapeX()
+        }// end of DoTokenEscapeOld()
 
         /// <summary>
         /// The current escape only prefixes double quotes with a backslash. For example, a"b
@@ -773,7 +773,7 @@ namespace JsonUtilities
         }// end of RemoveTokenEscape
 
         /// <summary>
-        /// Reverses DoTokenEscapeX. The is_schema flag must match the one used when escaping, or
+        /// Reverses DoTokenEscapeOld. The is_schema flag must match the one used when escaping, or
         /// the wrong number of backslashes is stripped.
         /// </summary>
         public static string RemoveTokenEscapeOld(string escaped_text_string, bool is_schema)
