@@ -1539,7 +1539,7 @@ namespace JsonEngine
             if (json_schema_object == null)
                 return null;
             
-            if ((!string.IsNullOrEmpty(title)) && (json_schema_object != null))
+            if (!string.IsNullOrEmpty(title))
                 json_schema_object.Title = title;
  
             // Handle default values.
